@@ -14,6 +14,7 @@ namespace DalteTo
 		}
 	}
 
+	[Designer(typeof(WelveTroDesigner))]
 	public class WelveTro: System.Windows.Forms.Control
 	{
 		public enum ShapeBorderStyles 

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel.Design;
 using System.Drawing;
 using System.Windows.Forms;
 using Xunit;
@@ -116,5 +117,15 @@ namespace DalteTo
 				Application.DoEvents();
 		}
 
+		[Fact]
+		public void DesignerHostGivesTheControlItsDesigner()
+		{
+			using (DesignSurface surface = new DesignSurface(typeof(Form)))
+			{
+				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				WelveTro control = (WelveTro)host.CreateComponent(typeof(WelveTro));
+				Assert.IsType<WelveTroDesigner>(host.GetDesigner(control));
+			}
+		}
 	}
 }
