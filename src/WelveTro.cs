@@ -226,6 +226,8 @@ namespace DalteTo
 			rc.Y = rc.Y + 1;
 			rc.Width = rc.Width - 2;
 			rc.Height = rc.Height - 2;
+			if ( rc.Width <= 0 || rc.Height <= 0 )
+				return;
 			GraphicsPath path = GetPath(rc,_radius);
 			using (LinearGradientBrush br = new LinearGradientBrush(rc,_color1,_color2,_angle))
 			{
@@ -241,7 +243,11 @@ namespace DalteTo
 			// Clipping the control to the filled outline hides the corners outside the curve; the
 			// region is rebuilt on every paint so it follows size and radius changes.
 			Region r = new Region(path);
+			Region oldRegion = this.Region;
 			this.Region = r;
+			if ( oldRegion != null )
+				oldRegion.Dispose();
+			path.Dispose();
 		}
 
 
@@ -255,6 +261,8 @@ namespace DalteTo
 			// the clip region.
 			rc.Width = rc.Width - 3;
 			rc.Height = rc.Height - 3;
+			if ( rc.Width <= 0 || rc.Height <= 0 )
+				return;
 			using (GraphicsPath path = GetPath(rc,_radius))
 			using (Pen pen = new Pen( _borderColor ) )
 			{

@@ -37,6 +37,13 @@ namespace DalteTo
 					AssertNear(Color.LightSteelBlue, bitmap.GetPixel(3, 30));
 					AssertNear(Color.Black, bitmap.GetPixel(96, 30));
 				}
+				// A control too small to fill paints nothing, border included, and does not throw.
+				control.ShapeBorderStyle = WelveTro.ShapeBorderStyles.ShapeBSFixedSingle;
+				foreach (Size size in new Size[] { new Size(2, 60), new Size(100, 1) })
+				{
+					control.Size = size;
+					Paint(control).Dispose();
+				}
 			}
 		}
 
