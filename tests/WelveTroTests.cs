@@ -37,7 +37,7 @@ namespace DalteTo
 					AssertNear(Color.LightSteelBlue, bitmap.GetPixel(3, 30));
 					AssertNear(Color.Black, bitmap.GetPixel(96, 30));
 				}
-				// A control too small to fill paints nothing, border included, and does not throw.
+				// A control too small to fill, with a border, paints without throwing.
 				control.ShapeBorderStyle = WelveTro.ShapeBorderStyles.ShapeBSFixedSingle;
 				foreach (Size size in new Size[] { new Size(2, 60), new Size(100, 1) })
 				{
