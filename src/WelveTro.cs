@@ -242,9 +242,8 @@ namespace DalteTo
 
 			// Clipping the control to the filled outline hides the corners outside the curve; the
 			// region is rebuilt on every paint so it follows size and radius changes.
-			Region r = new Region(path);
 			Region oldRegion = this.Region;
-			this.Region = r;
+			this.Region = new Region(path);
 			if ( oldRegion != null )
 				oldRegion.Dispose();
 			path.Dispose();
